@@ -1,0 +1,7 @@
+using System;
+
+[AttributeUsage(AttributeTargets.Property)]
+public class ExposePropertyAttribute : System.Attribute
+{
+	public ExposePropertyAttribute(){}
+}

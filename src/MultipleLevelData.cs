@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using UnityEngine;
+public class MultipleLevelData
+{
+    public int id;
+    public string question;
+
+    public List<string> rightOptionsList;
+    public List<string> wrongOptionsList;
+
+
+    public MultipleLevelData(int _id, string _q,string[] rightOptionsArray,string[] wrongOptionsArray)
+    {
+        id = _id;
+        question = _q;
+
+        rightOptionsList = new List<string>(rightOptionsArray);
+        wrongOptionsList = new List<string>(wrongOptionsArray);
+    }
+
+
+    /// <summary>
+    /// 获取一条单个关卡信息
+    /// </summary>
+    /// <returns></returns>
+    public SingleLevelData GetSingleLevelData()
+    {
+        SingleLevelData sld = null;
+        string raWo = GetRanomRightOptions();
+        string roWo = GetRandomWrongOptions();
+
+        sld = new SingleLevelData(id, question, raWo, roWo);
+
+        if (string.IsNullOrEmpty(raWo) || string.IsNullOrEmpty(roWo))
+        {
+            MultipleLevelData mld = Singleton<GameCtrl>.Instance.GetMultipleLevelData( id);
+            rightOptionsList = mld.rightOptionsList;
+            wrongOptionsList = mld.wrongOptionsList;
+            sld = GetSingleLevelData();
+        }
+
+        return sld;
+    }
+
+    /// <summary>
+    /// 随机获取一个正确选项
+    /// </summary>
+    /// <returns></returns>
+    public string GetRanomRightOptions()
+    {
+        string raWo = string.Empty;
+        if (rightOptionsList.Count > 0)
+        {
+            int rInt = Random.Range(0, rightOptionsList.Count);
+            raWo = rightOptionsList[rInt];
+
+            rightOptionsList.RemoveAt(rInt);
+        }
+        return raWo;
+    }
+
+    /// <summary>
+    /// 随机获得一个错误选项
+    /// </summary>
+    /// <returns></returns>
+    public string GetRandomWrongOptions()
+    {
+        string roWo = string.Empty;
+        if (wrongOptionsList.Count > 0)
+        {
+            int rInt = Random.Range(0, wrongOptionsList.Count);
+            roWo = wrongOptionsList[rInt];
+            wrongOptionsList.RemoveAt(rInt);
+        }
+        return roWo;
+    }
+
+
+}
