@@ -33,7 +33,7 @@ public class ResultUI : BasePanelUI
     public void Show(bool _result, int score)
     {
         Debug.Log("show result" + _result);
-        if (GameCtrl.Instance.curGameType == EGameType.Level)
+        if (GameCtrl.Instance.curGameType == GameType.Normal)
         {
             GameCtrl.Instance.UpdateLevelMaxScore(GameCtrl.Instance.curLevel, score);
             int maxScore = GameCtrl.Instance.GetLevelMaxScore(GameCtrl.Instance.curLevel);
