@@ -90,6 +90,9 @@ public class Main : Singleton<Main>
         //初始化HKey游戏简介数据
         InitHKGameData();
 
+        //记录游戏进入次数
+        SetEnterGameNumber();
+
         Debug.Log("当前游戏：" + gameType + " 当前渠道：" + channelType);
         Debug.unityLogger.logEnabled = isDebug;
     }

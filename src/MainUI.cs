@@ -41,10 +41,12 @@ public class MainUI : BasePanelUI
         {
 
             Debug.Log("评价我们");
+            Singleton<Main>.Instance.OpenCurGameOnMarket();
         });
         moreGameButton.onClick.AddListener(() =>
         {
             Debug.Log("更多游戏");
+            Singleton<Main>.Instance.OpenGameOnMarket(Singleton<Main>.Instance.GetRandomSelviLinGameData());
         });
         aboutUsButton.onClick.AddListener(() =>
         {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -48,5 +49,39 @@ public static class Game
     public static bool Printed(string line)
     {
         return ConsoleHost.Output.Contains(line);
+    }
+
+    /// <summary>
+    /// The text after "name: " on the screen's first line of that name, or null.
+    /// </summary>
+    public static string Text(string name)
+    {
+        foreach (string line in Screen.Split('\n'))
+        {
+            if (line.StartsWith(name + ": "))
+            {
+                return line.Substring(name.Length + 2);
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Picks the right or the wrong one of the two answers on the screen.
+    /// </summary>
+    public static void Answer(bool right)
+    {
+        string[] rightOptions = Resources.Load<LevelData>("LevelData").dataArray.SelectMany(d => d.Rightoptions).ToArray();
+        bool firstIsRight = rightOptions.Contains(Text("options1Text"));
+        Xunit.Assert.True(ConsoleHost.Click(firstIsRight == right ? "options1Btn" : "options2Btn"));
+    }
+
+    /// <summary>
+    /// Opens the level list and starts the level with that index.
+    /// </summary>
+    public static void StartLevel(int level)
+    {
+        ConsoleHost.Click("levelButton");
+        ConsoleHost.Click("btn", level + 1);
     }
 }
