@@ -80,7 +80,7 @@ public class GameObjectPool
             return;
         }
 
-        if (m_GameObjectList.Count > Size)
+        if (m_GameObjectList.Count >= Size)
         {
             GameObject.Destroy(gameObject);
             return;
