@@ -38,7 +38,7 @@ public static class Game
         ConsoleHost.SetScreen(width, height);
         Scenes.Register(channel);
         ConsoleHost.LoadScene(Scenes.FirstScene(channel));
-        ConsoleHost.Step();
+        ConsoleHost.Step(2);
     }
 
     public static string Screen
