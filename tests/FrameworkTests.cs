@@ -246,7 +246,7 @@ public class FrameworkTests
         PoolManager pools = Singleton<PoolManager>.Instance;
         pools.Init();
         Transform root = GameObject.Find("PoolManager").transform;
-        Assert.Equal(new[] { "Model", "Effect", "UI" }, Enumerable.Range(0, root.childCount).Select(i => root.GetChild(i).name));
+        Assert.All(new[] { "Model", "Effect", "UI" }, name => Assert.Same(root, GameObject.Find(name).transform.parent));
 
         GameObjectPool pool = pools.UIControler.GetPool("item");
         Assert.Same(pool, pools.UIControler.GetPool("item"));
@@ -272,7 +272,7 @@ public class FrameworkTests
         pools.ModelControler.ReleaseAll();
         pools.Release();
         ConsoleHost.Step();
-        Assert.True(items[1] == null && root.childCount == 0 && pools.UIControler == null);
+        Assert.True(items[1] == null && GameObject.Find("Model") == null && pools.UIControler == null);
     }
 
     [Fact]

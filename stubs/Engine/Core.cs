@@ -13,7 +13,6 @@ namespace UnityEngine
     {
         OSXEditor = 0,
         WindowsEditor = 7,
-        IPhonePlayer = 8,
         Android = 11,
         LinuxPlayer = 13
     }
@@ -29,32 +28,23 @@ namespace UnityEngine
     public enum NetworkReachability
     {
         NotReachable,
-        ReachableViaCarrierDataNetwork,
-        ReachableViaLocalAreaNetwork
+        ReachableViaLocalAreaNetwork = 2
     }
 
     public enum FullScreenMovieControlMode
     {
-        Full,
-        Minimal,
-        CancelOnInput,
-        Hidden
+        CancelOnInput = 2,
+        Hidden = 3
     }
 
     public enum FullScreenMovieScalingMode
     {
-        None,
-        AspectFit,
-        AspectFill,
-        Fill
+        AspectFit = 1,
+        AspectFill = 2
     }
 
     public enum KeyCode
     {
-        None = 0,
-        Return = 13,
-        Escape = 27,
-        Space = 32,
         A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
     }
 
@@ -276,11 +266,6 @@ namespace UnityEngine
         {
             return Math.Max(a, b);
         }
-
-        public static float Max(float a, float b)
-        {
-            return Math.Max(a, b);
-        }
     }
 
     [Serializable]
@@ -309,11 +294,6 @@ namespace UnityEngine
         {
             return new Vector3(v.x, v.y, 0);
         }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y);
-        }
     }
 
     [Serializable]
@@ -339,11 +319,6 @@ namespace UnityEngine
         {
             get { return new Vector3(1, 1, 1); }
         }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
-        }
     }
 
     [Serializable]
@@ -367,10 +342,6 @@ namespace UnityEngine
             get { return new Color(1, 1, 1, 1); }
         }
 
-        public static Color black
-        {
-            get { return new Color(0, 0, 0, 1); }
-        }
     }
 
     /// <summary>

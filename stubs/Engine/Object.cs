@@ -51,11 +51,6 @@ namespace UnityEngine
             return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         }
 
-        public override string ToString()
-        {
-            return name;
-        }
-
         /// <summary>
         /// Destroys the object at the end of the frame.
         /// </summary>
@@ -155,7 +150,7 @@ namespace UnityEngine
             get { return activeSelf_; }
         }
 
-        public bool activeInHierarchy
+        internal bool activeInHierarchy
         {
             get
             {
@@ -336,19 +331,9 @@ namespace UnityEngine
             get { return parent_; }
         }
 
-        public Transform root
+        internal Transform root
         {
             get { return parent_ is null ? this : parent_.root; }
-        }
-
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
         }
 
         public Vector3 localPosition
@@ -363,7 +348,7 @@ namespace UnityEngine
             set { m_LocalScale = value; }
         }
 
-        public Vector3 position
+        internal Vector3 position
         {
             get
             {
@@ -377,7 +362,7 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 lossyScale
+        internal Vector3 lossyScale
         {
             get
             {

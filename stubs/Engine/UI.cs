@@ -7,10 +7,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
 
-    public delegate void UnityAction<T0>(T0 arg0);
-
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-
     public abstract class UnityEventBase
     {
     }
@@ -28,11 +24,6 @@ namespace UnityEngine.Events
             calls.Add(call);
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            calls.Remove(call);
-        }
-
         public void Invoke()
         {
             foreach (UnityAction call in calls.ToArray())
@@ -45,39 +36,11 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
-        readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
-
-        public void AddListener(UnityAction<T0> call)
-        {
-            calls.Add(call);
-        }
-
-        public void Invoke(T0 arg0)
-        {
-            foreach (UnityAction<T0> call in calls.ToArray())
-            {
-                call(arg0);
-            }
-        }
     }
 
     [Serializable]
     public class UnityEvent<T0, T1> : UnityEventBase
     {
-        readonly List<UnityAction<T0, T1>> calls = new List<UnityAction<T0, T1>>();
-
-        public void AddListener(UnityAction<T0, T1> call)
-        {
-            calls.Add(call);
-        }
-
-        public void Invoke(T0 arg0, T1 arg1)
-        {
-            foreach (UnityAction<T0, T1> call in calls.ToArray())
-            {
-                call(arg0, arg1);
-            }
-        }
     }
 }
 
