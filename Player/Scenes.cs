@@ -11,7 +11,7 @@ public static class Scenes
     /// <summary>
     /// 本游戏
     /// </summary>
-    public const EGameType GameType = EGameType.Tempo;
+    public const EGameType ThisGame = EGameType.Tempo;
 
     #region Function
 
@@ -55,7 +55,7 @@ public static class Scenes
         uiRoot.AddComponent<Canvas>().sortingOrder = 10;
 
         HYKBManager manager = root.AddComponent<HYKBManager>();
-        manager.gameType = GameType;
+        manager.gameType = ThisGame;
         manager.mainScene = "Main";
         manager.videoUrl = "splash.mp4";
         manager.uiRoot = uiRoot;
@@ -77,7 +77,7 @@ public static class Scenes
     static void BuildMain(EChannelType channel)
     {
         Main main = Root<Main>();
-        main.gameType = GameType;
+        main.gameType = ThisGame;
         main.channelType = channel;
         main.identifier = "com.example.quiz";
         main.showVersion = "1.0.0";

@@ -1,7 +1,6 @@
 // Stand-in for Unity's Resources and JsonUtility. Resources reads the folder Resources beside
 // the program (the game's src/Resources, copied there by the build).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -158,10 +157,6 @@ namespace UnityEngine
             {
                 return e.ValueKind == JsonValueKind.String ? e.GetString() : e.GetRawText();
             }
-            if (type.IsEnum)
-            {
-                return Enum.ToObject(type, e.GetInt32());
-            }
             if (type.IsPrimitive)
             {
                 return type == typeof(bool) ? e.GetBoolean() : Convert.ChangeType(e.GetDouble(), type);
@@ -176,15 +171,6 @@ namespace UnityEngine
                     array.SetValue(Read(item, element), i++);
                 }
                 return array;
-            }
-            if (typeof(IList).IsAssignableFrom(type))
-            {
-                IList list = (IList)Activator.CreateInstance(type);
-                foreach (JsonElement item in e.EnumerateArray())
-                {
-                    list.Add(Read(item, type.GetGenericArguments()[0]));
-                }
-                return list;
             }
             object target = Activator.CreateInstance(type, true);
             foreach (FieldInfo f in Runtime.SerializedFields(type))

@@ -177,7 +177,7 @@ namespace UnityEngine
             }
             else
             {
-                Runtime.StopCoroutines(this);
+                Runtime.StopInactiveCoroutines();
             }
         }
 

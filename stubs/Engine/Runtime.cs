@@ -222,7 +222,7 @@ namespace UnityEngine
             return co;
         }
 
-        internal static void StopCoroutines(GameObject go)
+        internal static void StopInactiveCoroutines()
         {
             coroutines.RemoveAll(r => !r.owner.gameObject.activeInHierarchy);
         }
@@ -498,15 +498,6 @@ namespace UnityEngine
                 for (int i = 0; i < copy.Length; i++)
                 {
                     copy.SetValue(Remap(array.GetValue(i), map), i);
-                }
-                return copy;
-            }
-            if (value is IList list && value.GetType().IsGenericType)
-            {
-                IList copy = (IList)Activator.CreateInstance(value.GetType());
-                foreach (object item in list)
-                {
-                    copy.Add(Remap(item, map));
                 }
                 return copy;
             }
