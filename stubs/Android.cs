@@ -2,7 +2,6 @@
 // This is no Android device: each call prints the class, the method and its arguments; a call
 // that returns an AndroidJavaObject returns a new stand-in object for that result, any other
 // returns the type's default.
-using System;
 using System.Linq;
 
 namespace UnityEngine
