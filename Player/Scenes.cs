@@ -97,6 +97,7 @@ public static class Scenes
         }
         uiCtrl.publicButtonUI.soundOpen = Resources.Load<Sprite>("UI/Art/Sound/soundOpen");
         uiCtrl.publicButtonUI.soundClose = Resources.Load<Sprite>("UI/Art/Sound/soundClose");
+        uiCtrl.publicButtonUI.soundImage.transform.SetParent(uiCtrl.publicButtonUI.soundBtn.transform, false);
         uiCtrl.playUI.curLevelTimeText.transform.SetParent(uiCtrl.playUI.levelTimeRoot.transform, false);
         uiCtrl.playUI.curLevelTimeBarImage.transform.SetParent(uiCtrl.playUI.levelTimeRoot.transform, false);
         foreach (BasePanelUI panel in new BasePanelUI[] { uiCtrl.mainUI, uiCtrl.levelUI, uiCtrl.playUI, uiCtrl.resultUI, uiCtrl.publicButtonUI })

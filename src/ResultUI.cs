@@ -65,7 +65,7 @@ public class ResultUI : BasePanelUI
         if (showAdTimes < 1)
         {
             SDKManager.Instance.ShowInterAd();
-            showAdTimes = 2;
+            showAdTimes = 1;
         }
         else {
             showAdTimes--;

@@ -1,7 +1,7 @@
 // Stand-in for Unity's Android bridge (AndroidJavaObject, AndroidJavaClass, AndroidJavaProxy).
 // This is no Android device: each call prints the class, the method and its arguments; a call
 // that returns an AndroidJavaObject returns a new stand-in object for that result, any other
-// returns the type's default.
+// returns the type's default, save the external storage's path: the game's data folder here.
 using System.Linq;
 
 namespace UnityEngine
@@ -32,6 +32,10 @@ namespace UnityEngine
             if (typeof(T) == typeof(AndroidJavaObject))
             {
                 return (T)(object)new AndroidJavaObject(className + "." + call + "()");
+            }
+            if (className == "android.os.Environment.getExternalStorageDirectory()" && call == "getAbsolutePath")
+            {
+                return (T)(object)Application.persistentDataPath;
             }
             return default(T);
         }

@@ -48,11 +48,19 @@ public class ServiceTests
             Game.Start(EChannelType.None);
             ConsoleHost.Wait(3.5f);
             bool succeeded = false;
-            Singleton<HYKBManager>.Instance.UseActivityKey(" ABC123 ", false, () => succeeded = true);
+            Singleton<HYKBManager>.Instance.UseActivityKey(" ABC123 ", true, () => succeeded = true);
             ConsoleHost.Step();
             Assert.True(Game.Printed("POST http://127.0.0.1:" + port + "/hykb/admincdkey/codesapi.php"));
             Assert.True(Game.Printed("Toast: 礼包码不存在"));
             Assert.False(succeeded);
+            string device = File.ReadAllText(Path.Combine(Game.DataPath, "hkeygame", "selvilin.txt"));
+            Assert.StartsWith("utid:", device);
+            Game.Start(EChannelType.None, keepData: true);
+            ConsoleHost.Wait(3.5f);
+            Debug.unityLogger.logEnabled = true;
+            Singleton<HYKBManager>.Instance.UseActivityKey("ABC123", true, null);
+            ConsoleHost.Step();
+            Assert.True(Game.Printed("android_id : " + device.Substring(5)));
         }
         finally
         {
@@ -83,7 +91,7 @@ public class ServiceTests
     }
 
     [Fact]
-    public void InterstitialLoadsWhenALevelStartsAndShowsOnEveryThirdResult()
+    public void InterstitialLoadsWhenALevelStartsAndShowsOnTheThirdResultThenEverySecond()
     {
         Game.Start();
         Game.StartLevel(0);
@@ -103,7 +111,7 @@ public class ServiceTests
             }
             ConsoleHost.Click("replayBtn");
         }
-        Assert.Equal(new[] { 3, 6 }, shownAt);
+        Assert.Equal(new[] { 3, 5 }, shownAt);
     }
 
     [Fact]
