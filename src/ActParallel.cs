@@ -36,6 +36,8 @@ public class ActParallel : ActList
 
         base.Play();
 
+        m_finishChildAct.Clear();
+
         for (int i = 0; i < m_childAct.Count; i++)
         {
             if (m_childAct[i] != null)

@@ -28,11 +28,12 @@ public class ActSerial : ActList
         }
 
         m_curIndex = 0;
-        PlayNextAct();
 
         base.Play();
 
         m_playing = true;
+
+        PlayNextAct();
     }
 
     /// <summary>

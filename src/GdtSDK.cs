@@ -151,8 +151,8 @@ public class GdtSDK : Singleton<GdtSDK>
 
     public void LoadAndShowBanner()
     {
-        // Each call builds a new banner and overwrites the field, so CloseBannerAdView reaches
-        // only the latest one.
+        // Each call closes the banner shown before it, then builds a new one.
+        CloseBannerAdView();
         banner = new UnifiedBannerAd(bannerPosId, new AdSize(375, 60));
         banner.SetListener(new BannerAdListener());
         banner.LoadAndShowAd();

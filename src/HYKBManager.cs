@@ -242,7 +242,20 @@ public class HYKBManager : Singleton<HYKBManager>
         Debug.Log(request.responseCode);
         Debug.Log(request.downloadHandler.text);
 
-        ActivityKeyData akd = JsonUtility.FromJson<ActivityKeyData>(request.downloadHandler.text);
+        ActivityKeyData akd = null;
+        try
+        {
+            akd = JsonUtility.FromJson<ActivityKeyData>(request.downloadHandler.text);
+        }
+        catch (ArgumentException)
+        {
+        }
+        if (null == akd || null == akd.code)
+        {
+            //请求失败或返回无法解析，按服务器出错提示
+            akd = new ActivityKeyData();
+            akd.code = "109";
+        }
         if (akd.code.Equals("100"))
         {
             if (null != useActivityKeySuccessCallBack)
@@ -281,7 +294,14 @@ public class HYKBManager : Singleton<HYKBManager>
 
         //Json
 
-        CheckUpdateData cud = JsonUtility.FromJson<CheckUpdateData>(request.downloadHandler.text);
+        CheckUpdateData cud = null;
+        try
+        {
+            cud = JsonUtility.FromJson<CheckUpdateData>(request.downloadHandler.text);
+        }
+        catch (ArgumentException)
+        {
+        }
 
         if (null != cud)
         {
@@ -306,7 +326,7 @@ public class HYKBManager : Singleton<HYKBManager>
     private void CheckUpdate(CheckUpdateData cud)
     {
 
-        if (cud.code.Equals("100"))
+        if ("100".Equals(cud.code))
         {
             if (cud.result != null)
             {
@@ -624,7 +644,14 @@ public class HYKBManager : Singleton<HYKBManager>
     public void OpenOnHYKBApp(string gameId)
     {
         //在unity当中使用androidjavaclass 获取java当中的类
-        AndroidJavaClass jc = new AndroidJavaClass(Singleton<Main>.Instance.identifier + ".App");
+        AndroidJavaClass jc = null;
+        try
+        {
+            jc = new AndroidJavaClass(Singleton<Main>.Instance.identifier + ".App");
+        }
+        catch (Exception)
+        {
+        }
 
         if (null == jc)
         {

@@ -90,8 +90,9 @@ public class Localization : Singleton<Localization>
     /// </summary>
     public string GetFormatString(string key, params object[] p)
     {
-        // The lookup writes the text back into key, so key now holds the format string.
+        // The lookup writes the text back into key, so key now holds the format string, or null
+        // for a key the language file lacks.
         curLanguageDic.TryGetValue(key, out key);
-        return string.Format(key, p);
+        return string.Format(key ?? string.Empty, p);
     }
 }

@@ -447,7 +447,7 @@ public class PlayUI : BasePanelUI
         {
             return;
         }
-        curLevelTime -= 0.01f;
+        curLevelTime -= Time.deltaTime;
         if (curLevelTime < 0)
         {
             curLevelTime = 0;

@@ -167,7 +167,7 @@ public class SDKManager : Singleton<SDKManager>
     {
         bool value = true;
 
-        int index = curRewardVideoIndex + 1;
+        int index = curRewardVideoIndex;
         if (index >= rewardVideoQueue.Count)
         {
             index = 0;

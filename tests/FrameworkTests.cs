@@ -154,6 +154,7 @@ public class FrameworkTests
             text = Singleton<Localization>.Instance;
             Assert.Equal("One minute response challenge", text.GetString("title"));
             Assert.Equal("Score:5", text.GetFormatString("score", 5));
+            Assert.Equal("", text.GetFormatString("missing", 5));
             Assert.Equal("1+1=2", text.GetString("equation"));
             Assert.Equal("Pick the right answer within 3 seconds\nA wrong answer or a timeout costs a heart", text.GetString("rule"));
             Assert.Null(text.GetString("# English"));
@@ -220,14 +221,29 @@ public class FrameworkTests
         Assert.False(parallelDone);
         d.Finish();
         Assert.True(parallelDone);
+        parallelDone = false;
+        parallel.BeginPlay();
+        Frames(2);
+        c.Finish();
+        d.Finish();
+        Assert.True(parallelDone);
 
         d.SetDely(1);
         d.BeginPlay();
         d.Stop();
         Frames(40);
-        Assert.Equal(2, log.Count);
+        Assert.Equal(4, log.Count);
         parallel.Release();
         Assert.Empty(parallel.m_childAct);
+
+        ActSerial empty = new ActSerial();
+        int emptyDone = 0;
+        empty.SetFinishCallBack(act => emptyDone++);
+        empty.BeginPlay();
+        Frames(1);
+        empty.BeginPlay();
+        Frames(1);
+        Assert.Equal(2, emptyDone);
     }
 
     static void Frames(int count)

@@ -79,6 +79,7 @@ public class GameTests
             answers++;
         }
         Assert.True(answers >= UConst.CLEAR_SCORE);
+        Assert.True(answers <= UConst.LevelTime / 1.3f + 1);
         Assert.Equal("恭喜过关", Game.Text("resultText"));
         Assert.Equal("分数:" + answers, Game.Text("scoreText"));
         Assert.Contains("[nextBtn]", Game.Screen);

@@ -61,6 +61,10 @@ public class ServiceTests
             Singleton<HYKBManager>.Instance.UseActivityKey("ABC123", true, null);
             ConsoleHost.Step();
             Assert.True(Game.Printed("android_id : " + device.Substring(5)));
+            server.Close();
+            Singleton<HYKBManager>.Instance.UseActivityKey("ABC123", true, null);
+            ConsoleHost.Step();
+            Assert.True(Game.Printed("Toast: 服务器开小差了，请重试！"));
         }
         finally
         {
@@ -119,6 +123,9 @@ public class ServiceTests
     {
         Game.Start();
         SDKManager sdk = Singleton<SDKManager>.Instance;
+        sdk.rewardVideoQueue = new List<EADType> { EADType.Gad, EADType.Admob };
+        Assert.False(sdk.IsRewardVideoReady());
+        sdk.rewardVideoQueue = new List<EADType> { EADType.Gad };
         int rewards = 0;
         sdk.ShowRewardVideo(() => rewards++);
         Assert.True(Game.Printed("Toast: 广告还没准备好(G)"));
@@ -169,7 +176,9 @@ public class ServiceTests
         Singleton<Main>.Instance.AndroidNativeShare("Come and play");
         Assert.True(Game.Printed("Android com.example.quiz.App.Share(Come and play)"));
         share.ShareScreenshotWithText("Happy new year");
-        Assert.True(Game.Printed("Android android.content.Intent.putExtra(null, Happy new year)"));
+        Assert.True(Game.Printed("Android android.net.Uri.parse(file://" + share.ScreenShotPath() + ")"));
+        Assert.True(Game.Printed("Android android.content.Intent.putExtra(null, android.net.Uri.parse())"));
+        Assert.True(Game.Printed("Android android.content.Intent.putExtra(null, Happy new year https://itunes.apple.com/app/id)"));
         Assert.True(Game.Printed("Android com.unity3d.player.UnityPlayer.currentActivity().startActivity(android.content.Intent.createChooser())"));
     }
 
