@@ -630,7 +630,7 @@ public class HYKBManager : Singleton<HYKBManager>
     private void HideUIRoot()
     {
         uiRoot.gameObject.SetActive(false);
-        Singleton<HKEvent.EventManager>.Instance.PushEvent("HYKB_LogicFinish", null, null);
+        Singleton<HKEvent.EventManager>.Instance.PushEvent(UConst.Event_HYKBLogicFinish, null, null);
     }
 
     /// <summary>

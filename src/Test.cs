@@ -47,14 +47,14 @@ public class Test : MonoBehaviour
         {
             szTip = "好好学习天天向上，金币 + " + UnityEngine.Random.Range(1, 10000);
         }
-        UIManager.Instance.GetPanel<MessageTipUI>("MessageTipUI").ShowTip(szTip, 1.0f);
+        UIManager.Instance.GetPanel<MessageTipUI>(UConst.MessageTipUI_PrefabName).ShowTip(szTip, 1.0f);
     }
 
     public void ShowMessageBoxUITwoBtn()
     {
         // The confirm callback comes before the cancel one, in the same order as the two button
         // labels.
-        UIManager.Instance.GetPanel<MessageBoxUI>("MessageBoxUI").ShowMessageTwoBtn("测试测试测试测试测", "确定", "取消", ()=>
+        UIManager.Instance.GetPanel<MessageBoxUI>(UConst.MessageBoxUI_PrefabName).ShowMessageTwoBtn("测试测试测试测试测", "确定", "取消", ()=>
         {
             Debug.LogError("点击确定按钮");
         }, ()=>
@@ -65,7 +65,7 @@ public class Test : MonoBehaviour
 
     public void ShowMessageBoxUIOneBtn()
     {
-        UIManager.Instance.GetPanel<MessageBoxUI>("MessageBoxUI").ShowMessageOneBtn("内容", ()=>
+        UIManager.Instance.GetPanel<MessageBoxUI>(UConst.MessageBoxUI_PrefabName).ShowMessageOneBtn("内容", ()=>
         {
             Debug.LogError("点击好的");
         }, "好的");
@@ -73,7 +73,7 @@ public class Test : MonoBehaviour
 
     public void ShowAdsPanel()
     {
-        UIManager.Instance.GetPanel<AdsPanel>("AdsPanel").ShowAds();
+        UIManager.Instance.GetPanel<AdsPanel>(UConst.AdsPanel_PrefabName).ShowAds();
     }
 
     public void LoadAdmob()

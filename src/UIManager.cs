@@ -146,7 +146,7 @@ public class UIManager : Singleton<UIManager>
 
     public Sprite GetGameIcon(string _iconName)
     {
-        Sprite iconSprite = Resources.Load<Sprite>("UI/Art/ICON/" + _iconName);
+        Sprite iconSprite = Resources.Load<Sprite>(UConst.SelviLinGameIconPath + _iconName);
         // A missing sprite is logged and null is returned, so callers must handle null.
         if (null == iconSprite)
         {
