@@ -428,21 +428,21 @@ public class HYKBManager : Singleton<HYKBManager>
     /// <returns></returns>
     public string GetHYKBGameUrl(EGameType _gameType)
     {
-        string 快爆网址 = string.Empty;
+        string gameUrl = string.Empty;
         switch (_gameType)
         {
             case EGameType.Wonderful:
-                快爆网址 = "https://m.3839.com/a/119818.htm";
+                gameUrl = "https://m.3839.com/a/119818.htm";
                 break;
             case EGameType.SuperHero:
-                快爆网址 = "https://m.3839.com/a/117848.htm";
+                gameUrl = "https://m.3839.com/a/117848.htm";
                 break;
             default:
-                快爆网址 = string.Empty;
+                gameUrl = string.Empty;
                 break;
         }
 
-        return 快爆网址;
+        return gameUrl;
     }
 
     /// <summary>
@@ -451,19 +451,19 @@ public class HYKBManager : Singleton<HYKBManager>
     /// <returns></returns>
     public string GetHYKBForumUrl(EGameType _gameType)
     {
-        string 快爆论坛 = string.Empty;
+        string forumUrl = string.Empty;
         switch (_gameType)
         {
             case EGameType.Wonderful:
-                快爆论坛 = "https://bbs.3839.com/forum-14065.htm";
+                forumUrl = "https://bbs.3839.com/forum-14065.htm";
                 break;
             case EGameType.SuperHero:
-                快爆论坛 = "https://bbs.3839.com/forum-12635.htm";
+                forumUrl = "https://bbs.3839.com/forum-12635.htm";
                 break;
             default:
                 break;
         }
-        return 快爆论坛;
+        return forumUrl;
     }
 
 

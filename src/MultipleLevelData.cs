@@ -26,12 +26,12 @@ public class MultipleLevelData
     public SingleLevelData GetSingleLevelData()
     {
         SingleLevelData sld = null;
-        string raWo = GetRanomRightOptions();
-        string roWo = GetRandomWrongOptions();
+        string rightOption = GetRanomRightOptions();
+        string wrongOption = GetRandomWrongOptions();
 
-        sld = new SingleLevelData(id, question, raWo, roWo);
+        sld = new SingleLevelData(id, question, rightOption, wrongOption);
 
-        if (string.IsNullOrEmpty(raWo) || string.IsNullOrEmpty(roWo))
+        if (string.IsNullOrEmpty(rightOption) || string.IsNullOrEmpty(wrongOption))
         {
             MultipleLevelData mld = Singleton<GameCtrl>.Instance.GetMultipleLevelData( id);
             rightOptionsList = mld.rightOptionsList;
@@ -48,15 +48,15 @@ public class MultipleLevelData
     /// <returns></returns>
     public string GetRanomRightOptions()
     {
-        string raWo = string.Empty;
+        string rightOption = string.Empty;
         if (rightOptionsList.Count > 0)
         {
             int rInt = Random.Range(0, rightOptionsList.Count);
-            raWo = rightOptionsList[rInt];
+            rightOption = rightOptionsList[rInt];
 
             rightOptionsList.RemoveAt(rInt);
         }
-        return raWo;
+        return rightOption;
     }
 
     /// <summary>
@@ -65,14 +65,14 @@ public class MultipleLevelData
     /// <returns></returns>
     public string GetRandomWrongOptions()
     {
-        string roWo = string.Empty;
+        string wrongOption = string.Empty;
         if (wrongOptionsList.Count > 0)
         {
             int rInt = Random.Range(0, wrongOptionsList.Count);
-            roWo = wrongOptionsList[rInt];
+            wrongOption = wrongOptionsList[rInt];
             wrongOptionsList.RemoveAt(rInt);
         }
-        return roWo;
+        return wrongOption;
     }
 
 

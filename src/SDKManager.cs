@@ -71,42 +71,42 @@ public class SDKManager : Singleton<SDKManager>
     {
         if (Admob)
         {
-            GameObject o1 = new GameObject();
-            o1.name = "AdmobSDK";
-            o1.AddComponent<AdmobSDK>();
+            GameObject admobObject = new GameObject();
+            admobObject.name = "AdmobSDK";
+            admobObject.AddComponent<AdmobSDK>();
             Debug.Log("admobtest" + AdmobTest);
-            SetParent(o1);
+            SetParent(admobObject);
         }
 
         if (UnityAds)
         {
-            GameObject go2 = new GameObject();
-            go2.name = "UnityAdsSDK";
-            go2.AddComponent<UnityAdsSDK>();
-            SetParent(go2);
+            GameObject unityAdsObject = new GameObject();
+            unityAdsObject.name = "UnityAdsSDK";
+            unityAdsObject.AddComponent<UnityAdsSDK>();
+            SetParent(unityAdsObject);
         }
 
         if (Gad)
         {
-            GameObject userData = new GameObject();
-            userData.name = "GdtSDK";
-            userData.AddComponent<GdtSDK>();
-            SetParent(userData);
+            GameObject gdtObject = new GameObject();
+            gdtObject.name = "GdtSDK";
+            gdtObject.AddComponent<GdtSDK>();
+            SetParent(gdtObject);
         }
 
         if (Umeng)
         {
-            GameObject o2 = new GameObject();
-            o2.name = "UMengSDK";
-            o2.AddComponent<UmengSDK>();
-            SetParent(o2);
+            GameObject umengObject = new GameObject();
+            umengObject.name = "UMengSDK";
+            umengObject.AddComponent<UmengSDK>();
+            SetParent(umengObject);
         }
 
         if (TT)
         {
-            GameObject o3 = new GameObject();
-            o3.name = "TTSDK";
-            SetParent(o3);
+            GameObject ttObject = new GameObject();
+            ttObject.name = "TTSDK";
+            SetParent(ttObject);
         }
     }
 
@@ -280,15 +280,15 @@ public class SDKManager : Singleton<SDKManager>
     /// </summary>
     public void ShowInterAd()
     {
-        EADType rewardVideoType = GetNextInterType();
-        if (rewardVideoType == EADType.Gad)
+        EADType interType = GetNextInterType();
+        if (interType == EADType.Gad)
         {
             GdtSDK.Instance.ShowInterAd();
         }
-        else if (rewardVideoType == EADType.TT)
+        else if (interType == EADType.TT)
         {
         }
-        else if (rewardVideoType == EADType.Admob)
+        else if (interType == EADType.Admob)
         {
 
         }
