@@ -175,26 +175,22 @@ public class GdtSDK : Singleton<GdtSDK>
     {
         public void OnAdClicked()
         {
-            string str = "Inter OnAdClicked";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Inter OnAdClicked");
         }
 
         public void OnAdClosed()
         {
-            string str = "Inter OnAdClosed";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Inter OnAdClosed");
         }
 
         public void OnAdExposured()
         {
-            string str = "Inter OnAdExposured";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Inter OnAdExposured");
         }
 
         public void OnAdLeaveApp()
         {
-            string str = "Inter OnAdLeaveApp";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Inter OnAdLeaveApp");
         }
 
         public void OnAdLoaded()
@@ -202,80 +198,68 @@ public class GdtSDK : Singleton<GdtSDK>
             // 广告加载成功会回调该方法，表示广告请求成功，将要开始下载视频或图片素材。在收到该回调后，可以调用getECPM()查看价格。
             // 如果这次请求的广告为视频广告，则视频下载完毕后会回调onVideoCached()
             isInterAdLoaded = true;
-            string str = "Inter OnAdLoaded";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Inter OnAdLoaded");
         }
 
         public void OnAdShown()
         {
-            string str = "Inter OnAdShown";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Inter OnAdShown");
         }
 
         public void OnError(AdError error)
         {
-            string str = "Inter OnError:" + error.GetErrorMsg();
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Inter OnError:" + error.GetErrorMsg());
         }
 
         public void OnVideoCached()
         {
             // 视频缓存完毕
-            string str = "OnVideoCached";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "OnVideoCached");
         }
 
         public void OnVideoCompleted()
         {
             // 当广告为视频广告时，该回调在视频素材播放完毕时触发
-            string str = "Inter OnVideoCompleted";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Inter OnVideoCompleted");
         }
 
         public void OnVideoDetailPageClosed()
         {
-            string str = "Inter OnVideoDetailPageClosed";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Inter OnVideoDetailPageClosed");
         }
 
         public void OnVideoDetailPageShown()
         {
-            string str = "Inter OnVideoDetailPageShown";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Inter OnVideoDetailPageShown");
         }
 
         public void OnVideoError()
         {
-            string str = "Inter OnVideoError";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Inter OnVideoError");
         }
 
         public void OnVideoInit()
         {
             // 视频素材初始化成功，视频素材无此回调
-            string str = "Inter OnVideoInit";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Inter OnVideoInit");
         }
 
         public void OnVideoLoading()
         {
             // 视频loading
-            string str = "Inter OnVideoLoading";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Inter OnVideoLoading");
         }
 
         public void OnVideoPaused()
         {
             // 视频暂停
-            string str = "Inter OnVideoPaused";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Inter OnVideoPaused");
         }
 
         public void OnVideoStarted()
         {
             // 视频开始播放回调
-            string str = "Inter OnVideoStarted";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Inter OnVideoStarted");
         }
     }
 
@@ -283,33 +267,28 @@ public class GdtSDK : Singleton<GdtSDK>
     {
         public void OnAdClicked()
         {
-            string str = "RewardVideo OnAdClicked";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "RewardVideo OnAdClicked");
         }
 
         public void OnAdClosed()
         {
-            string str = "RewardVideo OnAdClosed";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "RewardVideo OnAdClosed");
         }
 
         public void OnAdExposured()
         {
-            string str = "RewardVideo OnAdExposured";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "RewardVideo OnAdExposured");
         }
 
         public void OnAdLoaded()
         {
             isRewardVideoLoaded = true;
-            string str = "RewardVideo OnAdLoaded";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "RewardVideo OnAdLoaded");
         }
 
         public void OnAdShown()
         {
-            string str = "RewardVideo OnAdShown";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "RewardVideo OnAdShown");
         }
 
         /// <summary>
@@ -317,8 +296,7 @@ public class GdtSDK : Singleton<GdtSDK>
         /// </summary>
         public void OnError(AdError error)
         {
-            string str = "RewardVideo OnError";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "RewardVideo OnError");
         }
 
         /// <summary>
@@ -332,20 +310,17 @@ public class GdtSDK : Singleton<GdtSDK>
                 rewardVideoCallBack();
             }
 
-            string str = "RewardVideo OnRewarded";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "RewardVideo OnRewarded");
         }
 
         public void OnVideoCached()
         {
-            string str = "RewardVideo OnVideoCached";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "RewardVideo OnVideoCached");
         }
 
         public void OnVideoCompleted()
         {
-            string str = "RewardVideo OnVideoCompleted";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "RewardVideo OnVideoCompleted");
         }
     }
 
@@ -353,50 +328,42 @@ public class GdtSDK : Singleton<GdtSDK>
     {
         public void OnAdClicked()
         {
-            string str = "Banner OnAdClicked";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Banner OnAdClicked");
         }
 
         public void OnAdClosed()
         {
-            string str = "Banner OnAdClosed";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Banner OnAdClosed");
         }
 
         public void OnAdExposured()
         {
-            string str = "Banner OnAdExposured";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Banner OnAdExposured");
         }
 
         public void OnAdLeaveApp()
         {
-            string str = "Banner OnAdLeaveApp";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Banner OnAdLeaveApp");
         }
 
         public void OnAdLoaded()
         {
-            string str = "Banner OnAdLoaded";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Banner OnAdLoaded");
         }
 
         public void OnDetailPageClosed()
         {
-            string str = "Banner OnDetailPageClosed";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Banner OnDetailPageClosed");
         }
 
         public void OnDetailPageShown()
         {
-            string str = "Banner OnDetailPageShown";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Banner OnDetailPageShown");
         }
 
         public void OnError(AdError error)
         {
-            string str = "Banner OnError";
-            Debug.unityLogger.Log(TagForLog, str);
+            Debug.unityLogger.Log(TagForLog, "Banner OnError");
         }
     }
 
