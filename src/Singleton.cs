@@ -20,26 +20,26 @@ public class Singleton<T> : UnityEngine.MonoBehaviour where T : class, new()
         {
             // First access searches the loaded scenes for a T. Only if none exists does it create
             // a new GameObject carrying T.
-            if (Singleton<T>.mInstance == null)
+            if (mInstance == null)
             {
                 //根据Unity中类型获取场景中对象
-                Singleton<T>.mInstance = UnityEngine.Object.FindObjectOfType(typeof(T)) as T;
+                mInstance = UnityEngine.Object.FindObjectOfType(typeof(T)) as T;
                 //如果为空
-                if (Singleton<T>.mInstance == null)
+                if (mInstance == null)
                 {
                     //创建游戏对象
-                    Singleton<T>.mInstance = new UnityEngine.GameObject("Singleton of " + typeof(T).ToString(), new System.Type[]
+                    mInstance = new UnityEngine.GameObject("Singleton of " + typeof(T).ToString(), new System.Type[]
 					{
 						typeof(T)
 					}).GetComponent<T>();
                 }
             }
-            return Singleton<T>.mInstance;
+            return mInstance;
         }
         set
         {
             // Lets a component register itself as the instance, replacing any cached one.
-            Singleton<T>.mInstance = value;
+            mInstance = value;
         }
     }
 }
